@@ -1,0 +1,11 @@
+namespace BelbeTec {
+    public class Login {
+        public bool result;
+        public string password;
+        public string ServerDBPath;
+
+        public void SetServerDBPath() {
+            ServerDBPath = Program.myDB.GetPath();
+        }
+    }
+}
