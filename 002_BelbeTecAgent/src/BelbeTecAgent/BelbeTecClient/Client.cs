@@ -12,7 +12,7 @@ using System.IO;
 using System.Net.Sockets;
 using System.Management;
 
-namespace Client
+namespace BelbeTec
 {
     public class Client
     {
