@@ -36,7 +36,7 @@ namespace BelbeTec
                         {
 
                             Program.myLogin = mycom.myLogin;
-                            FormLogin myLogin = Application.OpenForms["formLogin"] as FormLogin;
+                            FormLogin myLogin = Application.OpenForms["FormLogin"] as FormLogin;
                             myLogin.ConfirmLogin();
                         }
 
