@@ -381,7 +381,7 @@ namespace BelbeTec
                             }
                             myInst.Rules.Rows[i][3] = R_ID;
 
-                            if (myInst.Rules.Rows[i].ItemArray[2].ToString() == "AppVersion")
+                            if (myInst.Rules.Rows[i].ItemArray[0].ToString() == "AppVersion")
                             {
                                 tempApp = App_ID;
                             }
