@@ -69,6 +69,7 @@ namespace BelbeTec{
             for (int i = 0; i < Installations.Rows.Count; i++) {
                 //Start Script 
                 try {
+                    myprocess = new ProcessStartInfo();
                     myprocess.FileName = Installations.Rows[i].ItemArray[0].ToString();
                     myprocess.Domain = Installations.Rows[i].ItemArray[1].ToString();
                     myprocess.UserName = Installations.Rows[i].ItemArray[2].ToString();

@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace BelbeTec {
@@ -9,6 +11,8 @@ namespace BelbeTec {
         public static Communication myCom = new Communication();
         public static Cryptography myCrypt = new Cryptography();
         public static Login myLogin = new Login();
+        private static NotifyIcon myNotifyIcon;
+        private static SynchronizationContext myAgentThread;
 
         public static void SetDB(DB newDB) {
             myDB = newDB;
@@ -25,7 +29,11 @@ namespace BelbeTec {
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Environment.GetCommandLineArgs();
+            if (Array.IndexOf(Environment.GetCommandLineArgs(), "/agent") > 0) {
+                SetDB(myAdminDB);
+                StartAgent();
+                return;
+            }
 
             try {
 
@@ -54,12 +62,43 @@ namespace BelbeTec {
             }
         }
 
-        public static void ShowBalloonTip(string text, int timeInSeconds = 5) {
+        /// <summary>
+        /// Agent: meldet den PC beim Server und wartet auf dessen Installationen (Agent.Listen beendet das Programm)
+        /// </summary>
+        private static void StartAgent() {
+            myDB.Log("Agent wird gestartet", 1);
+            Client myClient = new Client();
+            myClient.GrapClientInformations();
 
+            Agent myAgent = new Agent();
+            myAgent.IP = myDB.GetSYSValue("IP");
+            myAgent.Port = Convert.ToInt32(myDB.GetSYSValue("Port"));
+            if (!myAgent.Connect()) {
+                myDB.Log("Fehler: Program-0001 Keine Verbindung zum Server " + myAgent.IP + ":" + myAgent.Port, 9);
+                Exit();
+            }
+
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            myAgentThread = SynchronizationContext.Current;
+            myNotifyIcon = new NotifyIcon();
+            myNotifyIcon.Icon = SystemIcons.Information;
+            myNotifyIcon.Text = "BelbeTec Agent";
+            myNotifyIcon.Visible = true;
+
+            myAgent.StartListen();
+            myAgent.Send(myCom.SendClientInformations(myClient));
+            Application.Run();
+        }
+
+        public static void ShowBalloonTip(string text, int timeInSeconds = 5) {
+            //wird vom Empfangsthread des Agents aufgerufen: an den Thread der Nachrichtenschleife übergeben
+            myAgentThread.Post(delegate { BallonTip(text, timeInSeconds); }, null);
         }
 
         private static void BallonTip(string text, int timeInSeconds = 5) {
-
+            myNotifyIcon.BalloonTipTitle = "BelbeTec";
+            myNotifyIcon.BalloonTipText = text;
+            myNotifyIcon.ShowBalloonTip(timeInSeconds * 1000);
         }
     }
 }
