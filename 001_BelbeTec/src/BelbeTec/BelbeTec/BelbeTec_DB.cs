@@ -1442,7 +1442,11 @@ namespace BelbeTec
         {
             try
             {
-                tg.ReadXml(FileName);
+                //Über einen FileStream lesen: ReadXml(string) macht aus dem Pfad eine URI und verliert unter Mono die \\ der Dateinamen
+                using (FileStream fs = File.OpenRead(FileName))
+                {
+                    tg.ReadXml(fs);
+                }
                 return true;
             }
             catch
