@@ -52,6 +52,9 @@ namespace BelbeTec {
             try {
                 myAdminDB.SaveDB();
                 myAdmin.Disconnect();
+                if (myNotifyIcon != null) {
+                    myNotifyIcon.Dispose();
+                }
                 Environment.Exit(0);
             } 
             catch (Exception ex) {
