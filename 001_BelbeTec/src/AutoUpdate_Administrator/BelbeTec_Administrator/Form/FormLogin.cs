@@ -5,6 +5,8 @@ namespace BelbeTec
 {
     public partial class FormLogin : Form
     {
+        private bool connected = false;
+
         public FormLogin()
         {
             InitializeComponent();
@@ -14,17 +16,21 @@ namespace BelbeTec
 
         private void buttonLogin_Click(object sender, EventArgs e)
         {
-            Program.myAdmin.Disconnect();
-            Program.myAdmin.IP = textBoxIP.Text;
-            if (!int.TryParse(textBoxPort.Text, out Program.myAdmin.Port) || !Program.myAdmin.Connect())
+            //Eine Verbindung für alle Versuche: der Empfangsthread des AdminClient bleibt derselbe
+            if (!connected)
             {
-                labelStatus.Text = "Keine Verbindung zum Server " + textBoxIP.Text + ":" + textBoxPort.Text;
-                return;
+                Program.myAdmin.IP = textBoxIP.Text;
+                if (!int.TryParse(textBoxPort.Text, out Program.myAdmin.Port) || !Program.myAdmin.Connect())
+                {
+                    labelStatus.Text = "Keine Verbindung zum Server " + textBoxIP.Text + ":" + textBoxPort.Text;
+                    return;
+                }
+                Program.myAdmin.StartListen();
+                connected = true;
             }
 
             buttonLogin.Enabled = false;
             labelStatus.Text = "Anmeldung wird geprüft ...";
-            Program.myAdmin.StartListen();
             Program.myLogin.password = Program.myCrypt.Crypt(textBoxPassword.Text, Program.myAdminDB);
             Program.myAdmin.Send(Program.myCom.SendLogin(Program.myLogin));
         }

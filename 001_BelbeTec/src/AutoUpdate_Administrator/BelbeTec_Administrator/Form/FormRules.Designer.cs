@@ -102,7 +102,7 @@ namespace BelbeTec
             this.buttonSave.Size = new System.Drawing.Size(83, 25);
             this.buttonSave.TabIndex = 6;
             this.buttonSave.Text = "Übernehmen";
-            this.buttonSave.Click += new System.EventHandler(this.buttonSave_Click);
+            this.buttonSave.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonSave.UseVisualStyleBackColor = true;
             // 
             // buttonCancel
@@ -115,7 +115,7 @@ namespace BelbeTec
             this.buttonCancel.Size = new System.Drawing.Size(83, 25);
             this.buttonCancel.TabIndex = 7;
             this.buttonCancel.Text = "Abbrechen";
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+            this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.buttonCancel.UseVisualStyleBackColor = true;
             // 
             // FormRules

@@ -7,7 +7,6 @@ namespace BelbeTec
     public partial class FormRules : Form
     {
         private string Software = "";
-        private bool cancel = true;
 
         public FormRules()
         {
@@ -57,24 +56,13 @@ namespace BelbeTec
             }
         }
 
-        private void buttonSave_Click(object sender, EventArgs e)
-        {
-            cancel = false;
-            this.Close();
-        }
-
-        private void buttonCancel_Click(object sender, EventArgs e)
-        {
-            this.Close();
-        }
-
         /// <summary>
         /// Gewählte Regeln und die neue Regel als "Typ Operator Wert"
         /// </summary>
         public ArrayList GetSelectedRules()
         {
             ArrayList result = new ArrayList();
-            if (cancel)
+            if (this.DialogResult != DialogResult.OK)
             {
                 return result;
             }
