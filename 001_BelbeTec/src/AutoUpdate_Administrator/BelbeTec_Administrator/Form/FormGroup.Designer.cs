@@ -106,7 +106,7 @@ namespace BelbeTec
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(400, 360);
+            this.ClientSize = new System.Drawing.Size(400, 375);
             this.ControlBox = false;
             this.Controls.Add(this.labelName);
             this.Controls.Add(this.textBoxName);

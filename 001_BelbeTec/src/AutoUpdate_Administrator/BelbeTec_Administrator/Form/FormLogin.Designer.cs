@@ -114,7 +114,7 @@ namespace BelbeTec
             this.AcceptButton = this.buttonLogin;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(370, 160);
+            this.ClientSize = new System.Drawing.Size(370, 175);
             this.ControlBox = false;
             this.Controls.Add(this.labelIP);
             this.Controls.Add(this.textBoxIP);

@@ -122,7 +122,7 @@ namespace BelbeTec
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(500, 300);
+            this.ClientSize = new System.Drawing.Size(500, 315);
             this.ControlBox = false;
             this.Controls.Add(this.labelRules);
             this.Controls.Add(this.listBoxRules);
