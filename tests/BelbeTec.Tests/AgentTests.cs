@@ -19,12 +19,28 @@ namespace BelbeTec.Tests
             return agentDB;
         }
 
-        private static void RunAgent()
+        /// <summary>
+        /// Agent mit dem Port des Servers in seiner DB starten; danach gilt wieder sein eigener Port
+        /// </summary>
+        private static void RunAgent(string Port)
         {
-            ProcessStartInfo agent = new ProcessStartInfo("mono", "\"" + Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "BelbeTec.exe") + "\" /agent");
-            agent.UseShellExecute = false;
-            Process p = Process.Start(agent);
-            Assert.True(p.WaitForExit(60000), "der Agent endet nicht");
+            DB agentDB = AgentDB();
+            string agentPort = agentDB.GetSYSValue("Port");
+            agentDB.SetSYSValue("Port", Port);
+            agentDB.SaveClientDB();
+            try
+            {
+                ProcessStartInfo agent = new ProcessStartInfo("mono", "\"" + Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "BelbeTec.exe") + "\" /agent");
+                agent.UseShellExecute = false;
+                Process p = Process.Start(agent);
+                Assert.True(p.WaitForExit(60000), "der Agent endet nicht");
+            }
+            finally
+            {
+                agentDB = AgentDB();
+                agentDB.SetSYSValue("Port", agentPort);
+                agentDB.SaveClientDB();
+            }
         }
 
         private static string Script(string dir, string name)
@@ -38,7 +54,6 @@ namespace BelbeTec.Tests
         [Fact]
         public void AgentMeldetDenPCUndFuehrtSeineJobsMitEigenenArgumentenAus()
         {
-            DB agentDB = AgentDB();
             DB serverDB = TestDB.New();
             string job1 = Script(serverDB.path, "job1");
             string job2 = Script(serverDB.path, "job2");
@@ -48,10 +63,10 @@ namespace BelbeTec.Tests
             myInst = new Installation();
             myInst.NewInstallation(job2, "", "", "", "", "0 - keine Nachricht anzeigen", "Bar", "Acme", "1.0", "", "Installation", "", myInst.Rules);
             serverDB.UpdateInstallation(myInst);
-            Server myServer = TestDB.StartServer(serverDB, Convert.ToInt32(agentDB.GetSYSValue("Port")));
+            Server myServer = TestDB.StartServer(serverDB);
             try
             {
-                RunAgent();
+                RunAgent(serverDB.GetSYSValue("Port"));
             }
             finally
             {
@@ -68,7 +83,7 @@ namespace BelbeTec.Tests
         [Fact]
         public void OhneServerLogtDerAgentDieVerbindungUndEndet()
         {
-            RunAgent();
+            RunAgent(TestDB.FreePort().ToString());
 
             Assert.StartsWith("Fehler: Program-0001 Keine Verbindung zum Server", AgentDB().Logs.Select().Last()[1].ToString());
         }

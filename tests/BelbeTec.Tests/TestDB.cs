@@ -44,16 +44,18 @@ namespace BelbeTec.Tests
             return myClient;
         }
 
-        public static Server StartServer(DB db, int Port = 0)
+        public static int FreePort()
         {
-            if (Port == 0)
-            {
-                TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-                free.Start();
-                Port = ((IPEndPoint)free.LocalEndpoint).Port;
-                free.Stop();
-            }
-            db.SetSYSValue("Port", Port.ToString());
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int Port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return Port;
+        }
+
+        public static Server StartServer(DB db)
+        {
+            db.SetSYSValue("Port", FreePort().ToString());
             Server myServer = new Server(db);
             myServer.Start();
             return myServer;
