@@ -55,10 +55,10 @@ namespace BelbeTec.Tests
         public void AgentMeldetDenPCUndFuehrtSeineJobsMitEigenenArgumentenAus()
         {
             DB serverDB = TestDB.New();
-            string job1 = Script(serverDB.path, "job1");
+            string job1 = Script(serverDB.path, "jöb1");
             string job2 = Script(serverDB.path, "job2");
             Installation myInst = new Installation();
-            myInst.NewInstallation(job1, "", "", "", "Installation läuft", "1 - Nachricht aus dem Feld Message anzeigen", "Foo", "Acme", "1.0", "", "Installation", "--eins zwei", myInst.Rules);
+            myInst.NewInstallation(job1, "", "", "", "Installation läuft", "1 - Nachricht aus dem Feld Message anzeigen", "Foo", "Acme", "1.0", "", "Installation", "--grüße zwei", myInst.Rules);
             serverDB.UpdateInstallation(myInst);
             myInst = new Installation();
             myInst.NewInstallation(job2, "", "", "", "", "0 - keine Nachricht anzeigen", "Bar", "Acme", "1.0", "", "Installation", "", myInst.Rules);
@@ -73,7 +73,7 @@ namespace BelbeTec.Tests
                 myServer.Stop();
             }
 
-            Assert.Equal("[--eins zwei]\n", File.ReadAllText(job1 + ".out"));
+            Assert.Equal("[--grüße zwei]\n", File.ReadAllText(job1 + ".out"));
             Assert.Equal("[]\n", File.ReadAllText(job2 + ".out"));
             Assert.Equal(new[] { Environment.MachineName }, serverDB.GetAllHostnames().Cast<string>());
             Assert.Equal(new[] { "1", "1" }, serverDB.InstallationJobs.Select().Select(r => r["Status"].ToString()));

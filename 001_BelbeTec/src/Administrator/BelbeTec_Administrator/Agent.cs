@@ -30,7 +30,7 @@ namespace BelbeTec
              
                     int length = this.server.Receive(data);
 
-                    if (mycom.Recieve(Encoding.ASCII.GetString(data, 0, length)))
+                    if (mycom.Recieve(Encoding.UTF8.GetString(data, 0, length)))
                     {
                         if (mycom.ReceiveType == "Installations")
                         {
