@@ -14,7 +14,7 @@ namespace BelbeTec.Tests
         private static DB AgentDB()
         {
             DB agentDB = new DB();
-            agentDB.path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "BelbeTec") + "/BelbeTec\\DB";
+            agentDB.path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "BelbeTec") + "/BelbeTec Agent\\DB";
             agentDB.LoadDB();
             return agentDB;
         }
