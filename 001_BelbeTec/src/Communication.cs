@@ -88,6 +88,7 @@ namespace BelbeTec
                  Log("Fehler: " + code + " Communcation Recieve (" + ReceiveType + "):" + e.Message, 9);
                  string details = ReceiveType == "Login" ? "***" : ReceiveMessage;
                  Log("Fehlerdetails: " + details + " (" + EndTagLength.ToString() + ")", 9);
+                 ReceiveState = false;
             }
             return false;
         }
@@ -366,7 +367,7 @@ namespace BelbeTec
                 zeichen = IPMessage.Substring(0, 1);
                 if (zeichen == "<")
                 {
-                    for (int i = 1; i < IPMessage.Length - i; i++)
+                    for (int i = 1; i < IPMessage.Length; i++)
                     {
                         zeichen = IPMessage.Substring(i, 1);
                         if (zeichen == ">")

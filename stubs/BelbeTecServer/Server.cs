@@ -71,12 +71,14 @@ namespace BelbeTec
         {
             Communication com = new Communication();
             byte[] data = new byte[1024];
+            Decoder decoder = Encoding.UTF8.GetDecoder();
             try
             {
                 int length;
                 while ((length = client.Receive(data)) > 0)
                 {
-                    if (com.Recieve(Encoding.UTF8.GetString(data, 0, length)))
+                    char[] chars = new char[Encoding.UTF8.GetMaxCharCount(length)];
+                    if (com.Recieve(new string(chars, 0, decoder.GetChars(data, 0, length, chars, 0))))
                     {
                         Answer(com, client);
                     }

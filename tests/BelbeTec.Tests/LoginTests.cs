@@ -1,3 +1,8 @@
+using System;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -13,6 +18,10 @@ namespace BelbeTec.Tests
             {
                 serverDB.UpdateClient(TestDB.NewClient("pc-" + i, "Windows 10", "Foo:Acme:1." + i));
             }
+            Group myGroup = new Group();
+            myGroup.GroupName = "Büro";
+            myGroup.GroupDescription = new string('ä', 1500) + "x" + new string('ö', 1500);
+            serverDB.UpdateGroup(myGroup);
             Server myServer = TestDB.StartServer(serverDB);
             Program.SetDB(new DB());
 
@@ -37,6 +46,7 @@ namespace BelbeTec.Tests
                 Assert.True(Program.myLogin.result);
                 Assert.Equal(20, Program.myDB.Client.Rows.Count);
                 Assert.Equal(20, Program.myDB.GetAllClientsByGroup("Nicht zugeordnet").Count);
+                Assert.Equal(myGroup.GroupDescription, Program.myDB.GetGroupDescription("Büro"));
             }
             finally
             {
@@ -59,11 +69,32 @@ namespace BelbeTec.Tests
 
                 Assert.StartsWith("Keine Verbindung zum Server 127.0.0.1:1", frmLogin.Controls["labelStatus"].Text);
                 Assert.True(frmLogin.Controls["buttonLogin"].Enabled);
+                Assert.False(new IPClient { Port = 1 }.Send("<Login></Login>"));
             }
             finally
             {
                 frmLogin.Dispose();
             }
+        }
+
+        [Fact]
+        public void SchliesstDerServerDieVerbindungEndetDasLauschen()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            AdminClient myAdmin = new AdminClient();
+            myAdmin.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            Assert.True(myAdmin.Connect());
+            myAdmin.StartListen();
+            listener.AcceptSocket().Close();
+            listener.Stop();
+
+            Thread.Sleep(200);
+            TimeSpan cpu = Process.GetCurrentProcess().TotalProcessorTime;
+            Thread.Sleep(1000);
+            double used = (Process.GetCurrentProcess().TotalProcessorTime - cpu).TotalMilliseconds;
+            myAdmin.Disconnect();
+            Assert.True(used < 500, "der Empfangsthread läuft leer: " + used + " ms");
         }
     }
 }

@@ -107,6 +107,7 @@ namespace BelbeTec
                  snbe = "Communication-0001-"+xnbe;
                  Log("Fehler: " + snbe + " Communcation Recieve (" + ReceiveType + "):" + ex.Message, 9);
                  Log("Fehlerdetails: " + (ReceiveType == "Login" ? "<Login>" : ReceiveMessage) + " (" + EndTagLength + ")", 9);
+                 ReceiveState = false;
             }
 
             return false;
@@ -367,7 +368,7 @@ namespace BelbeTec
                 letter = IPMessage.Substring(0, 1);
                 if (letter == "<")
                 {
-                    for (int n = 1; n < IPMessage.Length - n; n++)
+                    for (int n = 1; n < IPMessage.Length; n++)
                     {
                         letter = IPMessage.Substring(n, 1);
                         if (letter == ">")

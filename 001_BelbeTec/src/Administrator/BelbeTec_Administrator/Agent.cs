@@ -8,6 +8,7 @@ namespace BelbeTec
     public  class Agent:IPClient
     {
         private Communication mycom = new Communication();
+        private Decoder mydecoder = Encoding.UTF8.GetDecoder();
 
 
         public void StartListen()
@@ -29,8 +30,10 @@ namespace BelbeTec
                     data = new byte[1024];
              
                     int length = this.server.Receive(data);
+                    if (length == 0) { break; }
+                    char[] chars = new char[Encoding.UTF8.GetMaxCharCount(length)];
 
-                    if (mycom.Recieve(Encoding.UTF8.GetString(data, 0, length)))
+                    if (mycom.Recieve(new string(chars, 0, mydecoder.GetChars(data, 0, length, chars, 0))))
                     {
                         if (mycom.ReceiveType == "Installations")
                         {

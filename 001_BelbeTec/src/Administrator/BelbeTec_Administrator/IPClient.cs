@@ -27,6 +27,7 @@ public class IPClient
     /// <returns>True/False wenn die Verbindung im Ziel konnte</returns>
     public bool Connect()
     {
+        if (server != null) { server.Close(); }
         server = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
         if (IP == "") {IP = "127.0.0.1";}
         ipEndPoint = new IPEndPoint(IPAddress.Parse(IP), Port);
@@ -51,7 +52,7 @@ public class IPClient
 
     public bool Send(string Message)
     {
-        if (!server.Connected)
+        if (server == null || !server.Connected)
         {
             Connect();
         }

@@ -22,6 +22,10 @@ public class IPClient
 
     public bool Connect()
     {
+        if (server != null)
+        {
+            server.Close();
+        }
         server = new Socket(AddressFamily.InterNetwork,SocketType.Stream, ProtocolType.Tcp);
         if (IP=="")
         {
@@ -48,7 +52,7 @@ public class IPClient
 
     public bool Send(string Message)
     {
-        if (!server.Connected){
+        if (server == null || !server.Connected){
             Connect();
         }
         if (server.Connected)
