@@ -203,9 +203,10 @@ public class Client
 
         foreach (System.Net.NetworkInformation.NetworkInterface adapter in NICs)
         {
-            string TMP = adapter.Description.Substring(0, 6);
+            string TMP = adapter.Description.Length < 6 ? adapter.Description : adapter.Description.Substring(0, 6);
             if (TMP != "VMware" & TMP != "Softwa" & TMP != "Micros")
             {
+                IP = "";
                 System.Net.NetworkInformation.IPInterfaceProperties properties = adapter.GetIPProperties();
                 foreach (System.Net.NetworkInformation.IPAddressInformation unicast in properties.UnicastAddresses)
                 {
@@ -258,7 +259,7 @@ public class Client
                             AppInstaller = "";
 
                             AppName = subkey.GetValue("DisplayName").ToString();
-                            AppPublisher = subkey.GetValue("Publisher").ToString();
+                            AppPublisher = subkey.GetValue("Publisher", "").ToString();
                             AppVersion = subkey.GetValue("DisplayVersion").ToString();
                             AppInstaller = subkey.GetValue("UninstallString").ToString();
 
@@ -318,7 +319,7 @@ public class Client
                             AppInstaller = "";
 
                             AppName = subkey.GetValue("DisplayName").ToString();
-                            AppPublisher = subkey.GetValue("Publisher").ToString();
+                            AppPublisher = subkey.GetValue("Publisher", "").ToString();
                             AppVersion = subkey.GetValue("DisplayVersion").ToString();
                             AppInstaller = subkey.GetValue("UninstallString").ToString();
 
@@ -686,6 +687,7 @@ public class Client
             }
 
             sender.Send(datagram, datagram.Length);
+            sender.Close();
         }
 
     }
@@ -869,6 +871,13 @@ public class Client
                     if (xTag == "LastPingContact") { LastPingContact = GetClientXMLValue(line); }
                     if (xTag == "LastAgentContact") { LastAgentContact = GetClientXMLValue(line); }
                     if (xTag == "Description") { Description = GetClientXMLValue(line); }
+                    if (xTag == "ServiceTag") { ServiceTag = GetClientXMLValue(line); }
+                    if (xTag == "ServiceExpessCode") { ServiceExpessCode = GetClientXMLValue(line); }
+                    if (xTag == "CPUName") { CPUName = GetClientXMLValue(line); }
+                    if (xTag == "CPUTakt") { CPUTakt = GetClientXMLValue(line); }
+                    if (xTag == "HDD") { HDD = GetClientXMLValue(line); }
+                    if (xTag == "HDDSize") { HDDSize = GetClientXMLValue(line); }
+                    if (xTag == "RAMSize") { RAMSize = GetClientXMLValue(line); }
 
                     if (xTag == "DisplayName") { NAME = GetClientXMLValue(line); }
                     if (xTag == "Publisher") { PUBLISHER = GetClientXMLValue(line); }
@@ -899,7 +908,7 @@ public class Client
         /// <returns></returns>
         private string AddClientXMLTag(string tag, string value)
         {
-            return "<" + tag + ">" + value + "</" + tag + ">";
+            return "<" + tag + ">" + System.Security.SecurityElement.Escape(value) + "</" + tag + ">";
         }
 
         /// <summary>
@@ -936,7 +945,7 @@ public class Client
             {
                 tmpVal = line.Split('>')[1].Split('<')[0];
  
-                return tmpVal;
+                return System.Net.WebUtility.HtmlDecode(tmpVal);
             }
             catch (Exception)
             {

@@ -37,6 +37,7 @@ namespace BelbeTec
         public DataSet ds = new DataSet();
 
         public bool alternateLoad = false;
+        private ArrayList unreadFiles = new ArrayList();
 
         public DB()
         {
@@ -700,6 +701,9 @@ namespace BelbeTec
                 {
                     foundRows[0].Delete();
                 }
+
+                //gelöschte Zeilen entfernen: die nächste ID wird aus der letzten Zeile gelesen
+                ds.AcceptChanges();
             }
         }
 
@@ -728,6 +732,7 @@ namespace BelbeTec
                     {
                         foundRows[0].Delete();
                     }
+                    ds.AcceptChanges();
                 }
             }
         }
@@ -750,6 +755,7 @@ namespace BelbeTec
                 {
                     foundRows[0].Delete();
                 }
+                ds.AcceptChanges();
             }
         }
 
@@ -1435,6 +1441,11 @@ namespace BelbeTec
 
         private void DataTableToXML(DataTable tg, string FileName)
         {
+            //Eine Datei, die nicht gelesen werden konnte, wird nicht mit der unvollständigen Tabelle überschrieben
+            if (unreadFiles.Contains(FileName))
+            {
+                return;
+            }
             tg.WriteXml(FileName);
         }
 
@@ -1449,8 +1460,11 @@ namespace BelbeTec
                 }
                 return true;
             }
-            catch
+            catch (Exception e)
             {
+                string GUID = "DB-0012";
+                Log("Fehler: " + GUID + " Fehler beim Lesen von " + FileName + ": " + e.Message, 9);
+                unreadFiles.Add(FileName);
                 return false;
             }
         }
@@ -2019,7 +2033,7 @@ namespace BelbeTec
                 tempRow[4] = OS_ID;
                 tempRow[5] = Username;
                 tempRow[3] = DateTime.Now.ToString();
-                tempRow[6] = DateTime.Now.ToString();
+                tempRow[7] = DateTime.Now.ToString();
 
                 tempRow[8] = ServiceTag;
                 tempRow[9] = ServiceExpessCode;
@@ -2110,6 +2124,7 @@ namespace BelbeTec
                 }
                
             }
+            ds.AcceptChanges();
         }
 
         #region public
@@ -2443,6 +2458,9 @@ namespace BelbeTec
             for (int x = 0; x < Installations.Rows.Count; x++)
             {
                 tempString = "";
+                AppDisplayName = "";
+                AppDisplayVersion = "";
+                AppPublisher = "";
                 if (AddID == false)
                 {
                     tempString = Installations.Rows[x].ItemArray[0].ToString();
@@ -2565,14 +2583,14 @@ namespace BelbeTec
             {
                 DataRow tempRow2 = result.Rules.NewRow();
                 tempR_ID = drI[x2].ItemArray[2].ToString();
-                tempRow2.ItemArray[3] = tempR_ID;
+                tempRow2[3] = tempR_ID;
                 DataRow[] drR = Rules.Select("R_ID='" + tempR_ID + "'");
                 if (drR.Count() > 0)
                 {
                     tempRow2[0] = drR[0].ItemArray[1].ToString();
                     tempRow2[1] = drR[0].ItemArray[2].ToString();
                     tempRow2[2] = drR[0].ItemArray[3].ToString();
-                    tempRow2[3] = drR[0].ItemArray[4].ToString();
+                    tempRow2[4] = drR[0].ItemArray[4].ToString();
                 }
                 result.Rules.Rows.Add(tempRow2);
             }
@@ -3095,6 +3113,11 @@ namespace BelbeTec
 
                 foreach (string m in machines)
                 {
+                    //ohne Hersteller: nur die Anwendungen, die selbst keinen Hersteller haben
+                    if (p == "" && Applications.Select("DisplayName='" + FilterLiteral(m) + "' AND Publisher=''").Count() == 0)
+                    {
+                        continue;
+                    }
                     X.Nodes[0].Nodes[i].Nodes.Add(m);
 
                     ArrayList vers = GetAllVersions(m, p);

@@ -89,6 +89,7 @@ namespace BelbeTec{
                     AgentMessage(Installations.Rows[i].ItemArray[5].ToString(), Installations.Rows[i].ItemArray[4].ToString(), Installations.Rows[i].ItemArray[7].ToString() + " " + Installations.Rows[i].ItemArray[6].ToString() + " " + Installations.Rows[i].ItemArray[8].ToString(), true);
 
                     myprocessinfo.WaitForExit();
+                    myprocessinfo.Dispose();
                     Log("Script ausgeführt (" + Installations.Rows[i].ItemArray[0].ToString() + " " + Installations.Rows[i].ItemArray[11].ToString() + ")", 1);
                 } catch (Exception ex) {
                     string newErrorNumber = "Installation-0001";

@@ -180,9 +180,10 @@ namespace BelbeTec
             foreach (NetworkInterface nic in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
             {
                 
-                string xDescription = nic.Description.Substring(0, 6);
+                string xDescription = nic.Description.Length < 6 ? nic.Description : nic.Description.Substring(0, 6);
                 if (xDescription != "VMware" & xDescription != "Softwa" & xDescription != "Micros")
                 {
+                    aktIP = "";
                     IPInterfaceProperties ipProperties = nic.GetIPProperties();
                     foreach (IPAddressInformation addr in ipProperties.UnicastAddresses)
                     {
@@ -223,7 +224,7 @@ namespace BelbeTec
                                 UninstallString = "";
 
                                 DisplayName = subkey.GetValue("DisplayName").ToString();
-                                Publisher = subkey.GetValue("Publisher").ToString();
+                                Publisher = subkey.GetValue("Publisher", "").ToString();
                                 DisplayVersion = subkey.GetValue("DisplayVersion").ToString();
                                 UninstallString = subkey.GetValue("UninstallString").ToString();
 
@@ -273,7 +274,7 @@ namespace BelbeTec
                                 UninstallString = "";
 
                                 DisplayName = subkey.GetValue("DisplayName").ToString();
-                                Publisher = subkey.GetValue("Publisher").ToString();
+                                Publisher = subkey.GetValue("Publisher", "").ToString();
                                 DisplayVersion = subkey.GetValue("DisplayVersion").ToString();
                                 UninstallString = subkey.GetValue("UninstallString").ToString();
                                 AddApplication(DisplayName, Publisher, DisplayVersion, UninstallString, WinUpdateFilter);
@@ -621,6 +622,7 @@ namespace BelbeTec
                     }
                 }
                 Aktmenge.Send(ausgabe, ausgabe.Length);
+                Aktmenge.Close();
             }
         }
  
@@ -789,6 +791,34 @@ namespace BelbeTec
                     {
                         Description = GetClientXMLValue(line);
                     }
+                    if (AppName == "ServiceTag")
+                    {
+                        ServiceTag = GetClientXMLValue(line);
+                    }
+                    if (AppName == "ServiceExpessCode")
+                    {
+                        ServiceExpessCode = GetClientXMLValue(line);
+                    }
+                    if (AppName == "CPUName")
+                    {
+                        CPUName = GetClientXMLValue(line);
+                    }
+                    if (AppName == "CPUTakt")
+                    {
+                        CPUTakt = GetClientXMLValue(line);
+                    }
+                    if (AppName == "HDD")
+                    {
+                        HDD = GetClientXMLValue(line);
+                    }
+                    if (AppName == "HDDSize")
+                    {
+                        HDDSize = GetClientXMLValue(line);
+                    }
+                    if (AppName == "RAMSize")
+                    {
+                        RAMSize = GetClientXMLValue(line);
+                    }
                     if (AppName == "DisplayName")
                     {
                         DisplayName = GetClientXMLValue(line);
@@ -834,7 +864,7 @@ namespace BelbeTec
 
         private string AddClientXMLTag(String tag, String value)
         {
-            return "<" + tag + ">" + value + "</" + tag + ">";
+            return "<" + tag + ">" + System.Security.SecurityElement.Escape(value) + "</" + tag + ">";
         }
 
         private string GetClientXMLTag(String line)
@@ -859,7 +889,7 @@ namespace BelbeTec
             {
                 String InnerValue2 = line.Split(new Char[] { '>' })[1];
                 InnerValue = InnerValue2.Split(new Char[] { '<' })[0];
-                return InnerValue;
+                return System.Net.WebUtility.HtmlDecode(InnerValue);
             }
             catch (Exception)
             {

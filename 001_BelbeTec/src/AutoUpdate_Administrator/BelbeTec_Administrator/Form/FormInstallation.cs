@@ -59,6 +59,7 @@ namespace BelbeTec
             else
             {
                 checkBoxUninstall.Enabled = false;
+                checkBoxUninstall.Checked = false;
             }
 
         }
@@ -89,6 +90,7 @@ namespace BelbeTec
 					listBoxRules.Items.Add(x); 
 				}
             }
+            frmRule.Dispose();
         }
 
         private void buttonRemove_Click(object sender, EventArgs e)

@@ -21,6 +21,7 @@ namespace BelbeTec
             {
                 Program.Exit();
             }
+            frmLogin.Dispose();
             SetClientMode(1);
         }
 
@@ -167,6 +168,7 @@ namespace BelbeTec
             {
                 SaveInstallation(frmInst.getInstallation());
             }
+            frmInst.Dispose();
         }
 
         private void SaveInstallation(Installation myInst)
@@ -211,6 +213,7 @@ namespace BelbeTec
             {
                 SaveGroup(frmGroup.GetGroup());
             }
+            frmGroup.Dispose();
         }
 
         private void SaveGroup(Group myGroup)
