@@ -89,6 +89,31 @@ namespace BelbeTec.Tests
         }
 
         [Fact]
+        public void GeladeneAnweisungBehaeltBeimSpeichernIhreRegeln()
+        {
+            DB db = TestDB.New();
+            db.UpdateClient(TestDB.NewClient("pc-a", "Windows 10", "Bar:Other:3.1", "Foo:Acme:1.0"));
+            db.UpdateInstallation(NewInstallation("AppVersion = 1.0"));
+
+            Installation loaded = db.GetInstallationByID(db.Installations.Rows[0]["I_ID"].ToString());
+            db.UpdateInstallation(loaded);
+
+            Assert.Equal(1, db.InstallationRules.Rows.Count);
+            Assert.Equal(db.Rules.Rows[0]["R_ID"], loaded.Rules.Rows[0]["R_ID"]);
+        }
+
+        [Fact]
+        public void LeeresOderKurzesScriptWirdGeprueftStattAbzubrechen()
+        {
+            foreach (string text in new[] { "", "\"", "a" })
+            {
+                Script myScript = new Script();
+                myScript.setScript(text);
+                Assert.False(myScript.Exists());
+            }
+        }
+
+        [Fact]
         public void FormRulesBietetDieRegelnDerSoftwareUndBautDieNeueRegel()
         {
             Program.SetDB(ClientsDB());

@@ -45,7 +45,7 @@ namespace BelbeTec
         {
             string resultWithout = newScript;
 
-            if (newScript.Substring(0, 1) == "\"")
+            if (newScript.StartsWith("\""))
             {
                 beginQuote = true;
                 resultWithout = newScript.Substring(1, newScript.Length - 1);
@@ -55,7 +55,7 @@ namespace BelbeTec
                 beginQuote = false;
             }
 
-            if (newScript.Substring(newScript.Length - 1, 1) == "\"")
+            if (newScript.Length > 1 && newScript.EndsWith("\""))
             {
                 endQuote = true;
                 resultWithout = resultWithout.Substring(0, resultWithout.Length - 1);
@@ -70,11 +70,11 @@ namespace BelbeTec
 
         private string AddQuotes(String WithoutQuotes)
         {
-            if (WithoutQuotes.Substring(0, 1) != "\"")
+            if (!WithoutQuotes.StartsWith("\""))
             {
                 WithoutQuotes = "\"" + WithoutQuotes;
             }
-            if (WithoutQuotes.Substring(WithoutQuotes.Length - 1, 1) != "\"")
+            if (WithoutQuotes.Length == 1 || !WithoutQuotes.EndsWith("\""))
             {
                 WithoutQuotes = WithoutQuotes + "\"";
             }
@@ -85,13 +85,13 @@ namespace BelbeTec
         private void DetectUNC()
         {
             //"c:\\files\\install.exe" -q
-            if (ScriptWithout.Substring(0, 2) == "\\\\")
+            if (ScriptWithout.StartsWith("\\\\"))
             {
                 isUNC = true;
             }
             else
             {
-                if (ScriptWithout.Substring(1, 1) == ":")
+                if (ScriptWithout.Length > 1 && ScriptWithout.Substring(1, 1) == ":")
                 {
                     driveletter = ScriptWithout.Substring(0, 1);
                 }

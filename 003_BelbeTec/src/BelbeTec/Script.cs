@@ -38,7 +38,7 @@ namespace BelbeTec
         private string RemoveQuotes(string newScript)
         {
             string result = newScript;
-            if (newScript.Substring(0, 1) == "\"")
+            if (newScript.StartsWith("\""))
             {
                 beginQuote = true;
                 result = newScript.Substring(1, newScript.Length - 1);
@@ -47,7 +47,7 @@ namespace BelbeTec
             {
                 beginQuote = false;
             }
-            if (newScript.Substring(newScript.Length - 1, 1) == "\"")
+            if (newScript.Length > 1 && newScript.EndsWith("\""))
             {
                 endQuote = true;
                 result = result.Substring(0, result.Length - 1);
@@ -61,11 +61,11 @@ namespace BelbeTec
 
         private string AddQuotes(string WithoutQuotes)
         {
-            if (WithoutQuotes.Substring(0, 1) != "\"")
+            if (!WithoutQuotes.StartsWith("\""))
             {
                 WithoutQuotes = "\"" + WithoutQuotes;
             }
-            if (WithoutQuotes.Substring(WithoutQuotes.Length - 1, 1) != "\"")
+            if (WithoutQuotes.Length == 1 || !WithoutQuotes.EndsWith("\""))
             {
                 WithoutQuotes += "\"";
             }
@@ -74,12 +74,12 @@ namespace BelbeTec
 
         private void DetectUNC()
         {
-            if (ScriptWithout.Substring(0, 2) == "\\\\")
+            if (ScriptWithout.StartsWith("\\\\"))
             {
                 isUNC = true;
                 return;
             }
-            if (ScriptWithout.Substring(1, 1) == ":")
+            if (ScriptWithout.Length > 1 && ScriptWithout.Substring(1, 1) == ":")
             {
                 driveletter = ScriptWithout.Substring(0, 1);
             }

@@ -42,7 +42,7 @@ namespace BelbeTec {
         private string RemoveQuotes(string newScript) {
             string Without = newScript;
 
-            if (newScript.Substring(0, 1) == "\"") {
+            if (newScript.StartsWith("\"")) {
                 beginQuote = true;
 
                 Without = newScript.Substring(1, (newScript.Length - 1));
@@ -50,7 +50,7 @@ namespace BelbeTec {
                 beginQuote = false;
             }
 
-            if (newScript.Substring((newScript.Length - 1), 1) == "\"") {
+            if (newScript.Length > 1 && newScript.EndsWith("\"")) {
                 endQuote = true;
 
                 Without = Without.Substring(0, (Without.Length - 1));
@@ -62,11 +62,11 @@ namespace BelbeTec {
         }
 
         private string AddQuotes(string WithoutQuotes) {
-            if (WithoutQuotes.Substring(0, 1) != "\"") {
+            if (!WithoutQuotes.StartsWith("\"")) {
                 WithoutQuotes = "\"" + WithoutQuotes;
             }
 
-            if (WithoutQuotes.Substring((WithoutQuotes.Length - 1), 1) != "\"") {
+            if (WithoutQuotes.Length == 1 || !WithoutQuotes.EndsWith("\"")) {
                 WithoutQuotes = WithoutQuotes + "\"";
             }
 
@@ -74,9 +74,9 @@ namespace BelbeTec {
         }
 
         private void DetectUNC() {
-            if (ScriptWithout.Substring(0, 2) == "\\\\") {
+            if (ScriptWithout.StartsWith("\\\\")) {
                 isUNC = true;
-            } else if (ScriptWithout.Substring(1, 1) == ":") {
+            } else if (ScriptWithout.Length > 1 && ScriptWithout.Substring(1, 1) == ":") {
                 driveletter = ScriptWithout.Substring(0, 1);
             }
         }
