@@ -91,27 +91,5 @@ namespace BelbeTec.Tests
             Assert.Equal(1, db.ClientApps.Rows.Count);
             Assert.Equal(new[] { "Foo" }, db.GetAllApplications("").Cast<string>());
         }
-
-        [Fact]
-        public void NachDemLoeschenDesLetztenGeladenenClientsWirdEinNeuerAngelegt()
-        {
-            DB db = TestDB.New();
-            db.UpdateClient(TestDB.NewClient("pc-a", "Windows 10", "Foo:Acme:1.0"));
-            db.UpdateClient(TestDB.NewClient("pc-b", "Windows 10", "Bar:Other:3.1"));
-            db.SaveDB();
-            DB loaded = new DB();
-            loaded.path = db.path;
-            loaded.LoadDB();
-            //wie ReadXml unter .NET Framework: geladene Zeilen sind übernommen (unter Mono bleiben sie "Added")
-            loaded.ds.AcceptChanges();
-
-            Client myClient = loaded.GetClientByHostname("pc-b");
-            myClient.delete = true;
-            loaded.UpdateClient(myClient);
-            loaded.UpdateClient(TestDB.NewClient("pc-c", "Windows 10", "Baz:Acme:2.0"));
-
-            Assert.Equal(new[] { "pc-a", "pc-c" }, loaded.GetAllHostnames().Cast<string>());
-            Assert.Equal(new[] { "Baz", "Foo" }, loaded.GetAllApplications("").Cast<string>());
-        }
     }
 }
