@@ -2113,6 +2113,7 @@ namespace BelbeTec
                                 drCArow.Delete();
 
                                 DeleteAV(AV_ID);
+                                ds.AcceptChanges();
                             }
                         }
                     }
@@ -2124,7 +2125,6 @@ namespace BelbeTec
                 }
                
             }
-            ds.AcceptChanges();
         }
 
         #region public
