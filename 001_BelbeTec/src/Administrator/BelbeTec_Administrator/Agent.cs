@@ -8,7 +8,6 @@ namespace BelbeTec
     public  class Agent:IPClient
     {
         private Communication mycom = new Communication();
-        private Decoder mydecoder = Encoding.UTF8.GetDecoder();
 
 
         public void StartListen()
@@ -23,6 +22,7 @@ namespace BelbeTec
 
         private void Listen()
         {
+            Decoder mydecoder = Encoding.UTF8.GetDecoder();
             try
             {
                 while (this.server.Connected)
