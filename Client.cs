@@ -65,11 +65,11 @@ namespace BelbeTec
                 OS_arc = Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE", EnvironmentVariableTarget.Machine).StartsWith("x86") ? "x86" : "x64";
                 OS_SP = Environment.OSVersion.ServicePack.ToString();
                 OS = GetClientOSVersionString();
-                GrappNICInformations();
-                GrapAppInfomrations(WinUpdateFilter);
+                GrapNICInformations();
+                GrapAppInformations(WinUpdateFilter);
                 if (OS_arc == "x64")
                 {
-                    GrapAppInfomrationsx64(WinUpdateFilter);
+                    GrapAppInformationsx64(WinUpdateFilter);
                 }
 
                 ServiceTag = GetServiceTag();
@@ -90,20 +90,20 @@ namespace BelbeTec
 
         private string GetHDDSize(String drive_letter = @"C:\")
         {
-            double free = 0;
+            double size = 0;
             try
             {
                 foreach (System.IO.DriveInfo drive in System.IO.DriveInfo.GetDrives())
                 {
                     if (drive.IsReady && drive.Name == drive_letter)
                     {
-                        free = (drive.TotalSize) / 1073741824;
+                        size = (drive.TotalSize) / 1073741824;
                     }
                 }
             }
             catch
             { }
-            return free.ToString();
+            return size.ToString();
         }
 
         private string GetHDD(String drive_letter = "C")
@@ -172,7 +172,7 @@ namespace BelbeTec
             return "";
         }
 
-        private void GrappNICInformations()
+        private void GrapNICInformations()
         {
             string aktIP = "";
             string aktMAC = "";
@@ -187,7 +187,7 @@ namespace BelbeTec
                     IPInterfaceProperties ipProperties = nic.GetIPProperties();
                     foreach (IPAddressInformation addr in ipProperties.UnicastAddresses)
                     {
-                        if (((System.Net.IPAddress)addr.Address).AddressFamily.ToString()=="InterNetwork")
+                        if (addr.Address.AddressFamily.ToString()=="InterNetwork")
                         {
                             aktIP = addr.Address.ToString();
                         }
@@ -200,7 +200,7 @@ namespace BelbeTec
             }
         }
 
-        private void GrapAppInfomrations(bool WinUpdateFilter = false)
+        private void GrapAppInformations(bool WinUpdateFilter = false)
         {
             string DisplayName = "";
             string Publisher = "";
@@ -250,7 +250,7 @@ namespace BelbeTec
             }
         }
 
-        private void GrapAppInfomrationsx64(bool WinUpdateFilter = false)
+        private void GrapAppInformationsx64(bool WinUpdateFilter = false)
         {
             string DisplayName = "";
             string Publisher = "";
@@ -362,8 +362,8 @@ namespace BelbeTec
             {
                 return;
             }
-            DialogResult frageloeschtask = MessageBox.Show("Möchten Sie den PC " + this.Hostname + " wirklich ausschalten?", "Sind sie sicher?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
-            if (frageloeschtask == System.Windows.Forms.DialogResult.Yes)
+            DialogResult antwort = MessageBox.Show("Möchten Sie den PC " + this.Hostname + " wirklich ausschalten?", "Sind sie sicher?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+            if (antwort == System.Windows.Forms.DialogResult.Yes)
             {
                 Process p = new Process();
                 p.StartInfo.FileName = "shutdown";
@@ -379,8 +379,8 @@ namespace BelbeTec
             {
                 return;
             }
-            DialogResult frageloeschtask = MessageBox.Show("Möchten Sie den PC " + this.Hostname + " wirklich neustarten?", "Sind sie sicher?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
-            if (frageloeschtask == System.Windows.Forms.DialogResult.Yes)
+            DialogResult antwort = MessageBox.Show("Möchten Sie den PC " + this.Hostname + " wirklich neustarten?", "Sind sie sicher?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+            if (antwort == System.Windows.Forms.DialogResult.Yes)
             {
                 Process p = new Process();
                 p.StartInfo.FileName = "shutdown";
@@ -605,8 +605,8 @@ namespace BelbeTec
             }
             if(MACAdresse.Length==17){
                 byte[] MACAdresseByte = FormatByte(MACAdresse.Split(new Char[] { '-' }, 6));
-                System.Net.Sockets.UdpClient Aktmenge = new System.Net.Sockets.UdpClient();
-                Aktmenge.Connect(System.Net.IPAddress.Broadcast, 40000);
+                System.Net.Sockets.UdpClient sender = new System.Net.Sockets.UdpClient();
+                sender.Connect(System.Net.IPAddress.Broadcast, 40000);
                 byte[] ausgabe = new byte[102];
 
                 for (int i = 0; i < 6; i++)
@@ -621,8 +621,8 @@ namespace BelbeTec
                         ausgabe[i*6+k] = MACAdresseByte[k];
                     }
                 }
-                Aktmenge.Send(ausgabe, ausgabe.Length);
-                Aktmenge.Close();
+                sender.Send(ausgabe, ausgabe.Length);
+                sender.Close();
             }
         }
  
@@ -743,7 +743,7 @@ namespace BelbeTec
         {
             try
             {
-                String AppName;
+                String xTag;
 
                 string DisplayName = "";
                 string Publisher = "";
@@ -758,96 +758,96 @@ namespace BelbeTec
 
                 string[] fileContent = System.IO.File.ReadAllLines(filename, Encoding.Unicode);
                 foreach (string line in fileContent){
-                    AppName = GetClientXMLTag(line);
-                    if (AppName == "Hostname")
+                    xTag = GetClientXMLTag(line);
+                    if (xTag == "Hostname")
                     {
                         Hostname = GetClientXMLValue(line);
                     }
-                    if (AppName == "Username")
+                    if (xTag == "Username")
                     {
                         Username = GetClientXMLValue(line);
                     }
-                    if (AppName == "OS")
+                    if (xTag == "OS")
                     {
                         OS = GetClientXMLValue(line);
                     }
-                    if (AppName == "OS_arc")
+                    if (xTag == "OS_arc")
                     {
                         OS_arc = GetClientXMLValue(line);
                     }
-                    if (AppName == "OS_SP")
+                    if (xTag == "OS_SP")
                     {
                         OS_SP = GetClientXMLValue(line);
                     }
-                    if (AppName == "LastPingContact")
+                    if (xTag == "LastPingContact")
                     {
                         LastPingContact = GetClientXMLValue(line);
                     }
-                    if (AppName == "LastAgentContact")
+                    if (xTag == "LastAgentContact")
                     {
                         LastAgentContact = GetClientXMLValue(line);
                     }
-                    if (AppName == "Description")
+                    if (xTag == "Description")
                     {
                         Description = GetClientXMLValue(line);
                     }
-                    if (AppName == "ServiceTag")
+                    if (xTag == "ServiceTag")
                     {
                         ServiceTag = GetClientXMLValue(line);
                     }
-                    if (AppName == "ServiceExpessCode")
+                    if (xTag == "ServiceExpessCode")
                     {
                         ServiceExpessCode = GetClientXMLValue(line);
                     }
-                    if (AppName == "CPUName")
+                    if (xTag == "CPUName")
                     {
                         CPUName = GetClientXMLValue(line);
                     }
-                    if (AppName == "CPUTakt")
+                    if (xTag == "CPUTakt")
                     {
                         CPUTakt = GetClientXMLValue(line);
                     }
-                    if (AppName == "HDD")
+                    if (xTag == "HDD")
                     {
                         HDD = GetClientXMLValue(line);
                     }
-                    if (AppName == "HDDSize")
+                    if (xTag == "HDDSize")
                     {
                         HDDSize = GetClientXMLValue(line);
                     }
-                    if (AppName == "RAMSize")
+                    if (xTag == "RAMSize")
                     {
                         RAMSize = GetClientXMLValue(line);
                     }
-                    if (AppName == "DisplayName")
+                    if (xTag == "DisplayName")
                     {
                         DisplayName = GetClientXMLValue(line);
                     }
-                    if (AppName == "Publisher")
+                    if (xTag == "Publisher")
                     {
                         Publisher = GetClientXMLValue(line);
                     }
-                    if (AppName == "DisplayVersion")
+                    if (xTag == "DisplayVersion")
                     {
                         DisplayVersion = GetClientXMLValue(line);
                     }
-                    if (AppName == "UninstallString")
+                    if (xTag == "UninstallString")
                     {
                         UninstallString = GetClientXMLValue(line);
                         Apps.Rows.Add(DisplayName, Publisher, DisplayVersion, UninstallString);
                     }
 
-                    if (AppName == "IP")
+                    if (xTag == "IP")
                     {
                         AktIP = GetClientXMLValue(line);
                     }
-                    if (AppName == "MAC")
+                    if (xTag == "MAC")
                     {
                         AktMAC = GetClientXMLValue(line);
                         NICs.Rows.Add(AktIP, AktMAC);
                     }
 
-                    if (AppName == "Group")
+                    if (xTag == "Group")
                     {
                         Groups.Add(GetClientXMLValue(line));
                     }
@@ -927,7 +927,7 @@ namespace BelbeTec
         /*
          * Character map. 36 characters long.
          * 
-         * The input is converted from base 36 to base 10 and returned as a string.
+         * The input is converted from base 36 to base 10 and returned as a number.
          * For a 7 character Service Tag this gives the Express Service Code.
          */
 
@@ -975,8 +975,7 @@ namespace BelbeTec
 
         public static string get_total_physical_mem()
         {
-            int physicalMemory = 0;
-            physicalMemory = Convert.ToInt32(GetTotalMemoryInBytes() / (1024 * 1024));
+            int physicalMemory = Convert.ToInt32(GetTotalMemoryInBytes() / (1024 * 1024));
             return physicalMemory.ToString();
         }
 
