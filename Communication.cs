@@ -33,8 +33,8 @@ namespace BelbeTec
         public bool Recieve(string IPMessage)
         {
             
-            string xnbe = "0";
-            string snbe;
+            string step = "0";
+            string code;
             try
             {
 
@@ -52,49 +52,49 @@ namespace BelbeTec
 
                 EndTagLength = ReceiveType.Length + 3;
 
-                xnbe = "1";
+                step = "1";
 
                 if (ReceiveMessage.Length > EndTagLength)
                 {
-                    xnbe = "1b";
+                    step = "1b";
 
                     if (IsReceiveEnd(ReceiveMessage.Substring(ReceiveMessage.Length - EndTagLength)))
                     {
-                        xnbe = "1c";
+                        step = "1c";
 
                         //Client empfangen
                         if (ReceiveType == "ClientInfo"){
                             RecieveClientInfo(ReceiveMessage.Substring(ReceiveType.Length + 2,ReceiveMessage.Length-ReceiveType.Length-3));
                         }
-                        xnbe = "2";
+                        step = "2";
 
                         //database empfangen
                         if (ReceiveType == "DB")
                         {
                             RecieveDB(ReceiveMessage.Substring(ReceiveType.Length + 2, ReceiveMessage.Length - ReceiveType.Length - 3));
                         }
-                        xnbe = "3";
+                        step = "3";
 
                         //Login empfangen
                         if (ReceiveType == "Login")
                         {
                             RecieveLogin(ReceiveMessage.Substring(ReceiveType.Length + 2, ReceiveMessage.Length - ReceiveType.Length - 3));
                         }
-                        xnbe = "4";
+                        step = "4";
 
                         //Installations empfangen
                         if (ReceiveType == "Installations")
                         {
                             RecieveInstallations(ReceiveMessage.Substring(ReceiveType.Length + 2, ReceiveMessage.Length - ReceiveType.Length - 3));
                         }
-                        xnbe = "5";
+                        step = "5";
 
                         //Groups empfangen
                         if (ReceiveType == "Group")
                         {
                             RecieveGroups(ReceiveMessage.Substring(ReceiveType.Length + 2, ReceiveMessage.Length - ReceiveType.Length - 3));
                         }
-                        xnbe = "6";
+                        step = "6";
 
                         ReceiveState = false;
                         return true;
@@ -104,8 +104,8 @@ namespace BelbeTec
 
             catch (Exception ex)
             {
-                 snbe = "Communication-0001-"+xnbe;
-                 Log("Fehler: " + snbe + " Communcation Recieve (" + ReceiveType + "):" + ex.Message, 9);
+                 code = "Communication-0001-"+step;
+                 Log("Fehler: " + code + " Communcation Recieve (" + ReceiveType + "):" + ex.Message, 9);
                  Log("Fehlerdetails: " + (ReceiveType == "Login" ? "<Login>" : ReceiveMessage) + " (" + EndTagLength + ")", 9);
                  ReceiveState = false;
             }
@@ -166,7 +166,7 @@ namespace BelbeTec
             return data;
         }
 
-        //Informationen zum Server Senden
+        //Datenbank senden
         public string SendDatabase(DB myDB)
         {
             //Clients
@@ -387,8 +387,8 @@ namespace BelbeTec
             bool b = false;
             try
             {
-                int lenght = ReceiveType.Length + 3;
-                if (IPMessage.Length >= lenght)
+                int length = ReceiveType.Length + 3;
+                if (IPMessage.Length >= length)
                 {
                     if (IPMessage == "</" + ReceiveType + ">")
                     {
@@ -398,8 +398,8 @@ namespace BelbeTec
             }
             catch (Exception ex)
             {
-                string snbe = "Communication-0002";
-                Log("Fehler: " + snbe + " Communcation IsReceiveEnd:" + ex.Message, 9);
+                string code = "Communication-0002";
+                Log("Fehler: " + code + " Communcation IsReceiveEnd:" + ex.Message, 9);
             }
             return b;
         }
@@ -563,8 +563,8 @@ namespace BelbeTec
 
             catch (Exception ex)
             {
-                String snbe = "Communication-0003";
-                Log("Fehler: " + snbe + " Communcation RecieveClientInfo:" + ex.Message, 9);
+                String code = "Communication-0003";
+                Log("Fehler: " + code + " Communcation RecieveClientInfo:" + ex.Message, 9);
             }
         }
 
