@@ -63,12 +63,12 @@ public class Client
 
             OS = GetClientOSVersionString();
 
-            GrappNICInformations();
-            GrapAppInfomrations(WinUpdateFilter);
+            GrapNICInformations();
+            GrapAppInformations(WinUpdateFilter);
 
             if (OS_arc == "x64")
             {
-                GrapAppInfomrationsx64(WinUpdateFilter);
+                GrapAppInformationsx64(WinUpdateFilter);
                 
             }
 
@@ -194,7 +194,7 @@ public class Client
     /// <summary>
     /// Fragt die Hardwareinformationen des ersten NIC ab. 
     /// </summary>
-    private void GrappNICInformations()
+    private void GrapNICInformations()
     {
         string IP = "";
         string MAC = "";
@@ -231,7 +231,7 @@ public class Client
     /// Fragt die Informationen aus der Registrierdatenbank (x86)
     /// </summary>
     /// <param name="WinUpdateFilter">Wenn auf True werden InstallationsUpdates nicht in der Softwareliste auftauchen</param>
-    private void GrapAppInfomrations(bool WinUpdateFilter = false)
+    private void GrapAppInformations(bool WinUpdateFilter = false)
     {
         string AppName = "";
         string AppPublisher = "";
@@ -290,7 +290,7 @@ public class Client
     /// Fragt die Informationen aus der Registrierdatenbank (x64) ab
     /// </summary>
     /// <param name="WinUpdateFilter">Wenn auf True werden InstallationsUpdates nicht in der Softwareliste auftauchen</param>
-    private void GrapAppInfomrationsx64(bool WinUpdateFilter = false)
+    private void GrapAppInformationsx64(bool WinUpdateFilter = false)
     {
         string AppName = "";
         string AppPublisher = "";
