@@ -43,8 +43,7 @@ namespace BelbeTec
         {
             path = GetPath();
 
-            ArrayList al = new ArrayList();
-            al = DBSystem();
+            ArrayList al = DBSystem();
             System.Columns.Clear();
             for (int i = 0; i < al.Count; i++)
             {
@@ -815,7 +814,7 @@ namespace BelbeTec
 
         private bool CheckRule(Client myClient, string Typ, string Operator, string Value)
         {
-            Version notnull = new Version();
+            Version check = new Version();
 
             if (Typ == "OS")
             {
@@ -964,14 +963,14 @@ namespace BelbeTec
                 }
                 else if (Operator == ">")
                 {
-                    if (notnull.Compare(Value, tempversion))
+                    if (check.Compare(Value, tempversion))
                     {
                         return true;
                     }
                 }
                 else if (Operator == "<")
                 {
-                    if (notnull.Compare(tempversion, Value))
+                    if (check.Compare(tempversion, Value))
                     {
                         return true;
                     }
@@ -992,7 +991,6 @@ namespace BelbeTec
 
         private bool CheckRuleFindApp(string App, Client myClient, bool wildcard = false)
         {
-            bool result = false;
             string tempApp = "";
             for (int x = 0; x < myClient.Apps.Rows.Count; x++)
             {
@@ -1012,7 +1010,7 @@ namespace BelbeTec
                     }
                 }
             }
-            return result;
+            return false;
         }
 
         private string CheckRuleGetAppVersion(string App, Client myClient)
@@ -1948,7 +1946,6 @@ namespace BelbeTec
         public string GetPath()
         {
             string tpath;
-            tpath = Application.CommonAppDataPath;
             tpath = Path.GetDirectoryName(Application.CommonAppDataPath) + "\\DB";
             if (!Directory.Exists(tpath))
             {
@@ -2238,7 +2235,7 @@ namespace BelbeTec
             ArrayList groups = GetAllGroupNames();
             groups.Sort();
 
-            Dictionary<string, List<string>> A3rdList = new Dictionary<string, List<string>>();
+            Dictionary<string, List<string>> result = new Dictionary<string, List<string>>();
             foreach (string grp in groups)
             {
                 List<string> StringList = new List<string>();
@@ -2248,10 +2245,10 @@ namespace BelbeTec
                 {
                     StringList.Add(mach);
                 }
-                A3rdList.Add(grp, StringList);
+                result.Add(grp, StringList);
             }
 
-            return A3rdList;
+            return result;
         }
 
         public void GetAllGroups_TreeView(TreeView X)
@@ -2331,7 +2328,7 @@ namespace BelbeTec
             ArrayList users= GetAllUserNames();
             users.Sort();
             
-            Dictionary<string, List<string>> A3rdList = new Dictionary<string, List<string>>();
+            Dictionary<string, List<string>> result = new Dictionary<string, List<string>>();
             foreach (string user in users)
             {
                 List<string> StringList = new List<string>();
@@ -2341,9 +2338,9 @@ namespace BelbeTec
                 {
                     StringList.Add(mach);
                 }
-                A3rdList.Add(user, StringList);
+                result.Add(user, StringList);
             }
-            return A3rdList;
+            return result;
         }
 
         public TreeView GetAllUsers_TreeView(TreeView X)
@@ -2643,44 +2640,44 @@ namespace BelbeTec
                         }
                     }
 
-                    string tempUserP = foundRow[3].ToString();
-                    string tempNotUserP = foundRow[4].ToString();
+                    string tempScript = foundRow[3].ToString();
+                    string tempParameter = foundRow[4].ToString();
 
-                    if (tempUserP == "[UninstallString]")
+                    if (tempScript == "[UninstallString]")
                     {
-                        string tempNotSilentP = tempNotUserP;
+                        string tempNotSilentP = tempParameter;
                         if (Version == "")
                         {
                             Version = FindClientAppVersion(Name, Publisher, myClient);
                             AV_ID = FindVersion(FindApp(Name, Publisher), Version);
                         }
-                        tempUserP = FindUninstallString(Client_ID, AV_ID, true);
+                        tempScript = FindUninstallString(Client_ID, AV_ID, true);
                         //Parameter für silent hinzufügen
                         try
                         {
-                            ArrayList sp = result.SplitUninstallString(tempUserP);
-                            tempUserP = sp[0].ToString();
+                            ArrayList sp = result.SplitUninstallString(tempScript);
+                            tempScript = sp[0].ToString();
                             if (sp.Count == 2)
                             {
                                 if (tempNotSilentP == "")
                                 {
-                                    tempNotUserP = sp[1].ToString().Trim() + " /QN /s";
+                                    tempParameter = sp[1].ToString().Trim() + " /QN /s";
                                 }
                                 else
                                 {
-                                    tempNotUserP = sp[1].ToString().Trim() + " " + tempNotSilentP.Trim();
+                                    tempParameter = sp[1].ToString().Trim() + " " + tempNotSilentP.Trim();
                                 }
                             }
                         }
                         catch (Exception e)
                         {
                             string GUID = "DB-0011";
-                            Log("Fehler: " + GUID + " Fehler bei SplitUninstallString: " + tempUserP + " - " + e.Message, 9);
+                            Log("Fehler: " + GUID + " Fehler bei SplitUninstallString: " + tempScript + " - " + e.Message, 9);
                         }
                         
                     }
 
-                    result.Installations.Rows.Add(tempUserP, foundRow.ItemArray[7].ToString(), foundRow.ItemArray[5].ToString(), foundRow.ItemArray[6].ToString(), foundRow.ItemArray[8].ToString(), foundRow.ItemArray[9].ToString(), Name, Publisher, Version, foundRow.ItemArray[0].ToString(), foundRow.ItemArray[2].ToString(), tempNotUserP);
+                    result.Installations.Rows.Add(tempScript, foundRow.ItemArray[7].ToString(), foundRow.ItemArray[5].ToString(), foundRow.ItemArray[6].ToString(), foundRow.ItemArray[8].ToString(), foundRow.ItemArray[9].ToString(), Name, Publisher, Version, foundRow.ItemArray[0].ToString(), foundRow.ItemArray[2].ToString(), tempParameter);
                     
                 }
             }
@@ -3106,12 +3103,12 @@ namespace BelbeTec
             {
                 X.Nodes[0].Nodes.Add(p);
 
-                ArrayList machines = GetAllApplications(p);
-                machines.Sort();
+                ArrayList apps = GetAllApplications(p);
+                apps.Sort();
 
                 z = 0;
 
-                foreach (string m in machines)
+                foreach (string m in apps)
                 {
                     //ohne Hersteller: nur die Anwendungen, die selbst keinen Hersteller haben
                     if (p == "" && Applications.Select("DisplayName='" + FilterLiteral(m) + "' AND Publisher=''").Count() == 0)
@@ -3156,19 +3153,19 @@ namespace BelbeTec
             ArrayList pub = GetAllPublisher();
             pub.Sort();
 
-            Dictionary<string, List<string>> A3rdList = new Dictionary<string, List<string>>();
+            Dictionary<string, List<string>> result = new Dictionary<string, List<string>>();
             foreach (string p in pub)
             {
                 List<string> StringList = new List<string>();
-                ArrayList machines = GetAllSoftwareByPublisher(p);
+                ArrayList apps = GetAllSoftwareByPublisher(p);
                 
-                foreach (string m in machines)
+                foreach (string m in apps)
                 {
                     StringList.Add(m);
                 }
-                A3rdList.Add(p, StringList);
+                result.Add(p, StringList);
             }
-            return A3rdList;
+            return result;
         }
 
         public DataTable GetAllApplicationTable(string Publisher, string Application, string Version)
