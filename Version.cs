@@ -46,10 +46,10 @@ public class Version {
             while ((posArrayInc1 < (intArray_version_increase.Count)) && (intArray_version_increase[posArrayInc1] > iSeparator1))
                 posArrayInc1++;
             if ((posArrayLess1 == intArray_version_less.Count) && (posArrayInc1 != intArray_version_increase.Count)) {
-                intArray_version_less.Add(-1);
+                intArray_version_less.Add(iSeparator1);
             }
             if ((posArrayLess1 != intArray_version_less.Count) && (posArrayInc1 == intArray_version_increase.Count)) {
-                intArray_version_increase.Add(-1);
+                intArray_version_increase.Add(iSeparator1);
             }
 
             while (posArrayInc1 != posArrayLess1) {

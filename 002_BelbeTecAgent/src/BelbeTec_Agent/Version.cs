@@ -70,8 +70,8 @@ public class Version
             //Calculate l2 (Start2 End2)
             while (i2test < Versions_increase.Count && Versions_increase[i2test] > iSeparator1) i2test++;
 
-            if (i1test == Versions_less.Count && i2test != Versions_increase.Count) Versions_less.Add(-1);
-            if (i1test != Versions_less.Count && i2test == Versions_increase.Count) Versions_increase.Add(-1);
+            if (i1test == Versions_less.Count && i2test != Versions_increase.Count) Versions_less.Add(iSeparator1);
+            if (i1test != Versions_less.Count && i2test == Versions_increase.Count) Versions_increase.Add(iSeparator1);
 
             //Adjust to same length
             while (i1test != i2test)
