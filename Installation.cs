@@ -15,7 +15,7 @@ namespace BelbeTec{
         public bool delete = false;
         Cryptography myCrypt = new Cryptography();
         DB nullDB = new DB();
-        ProcessStartInfo myprocess = new ProcessStartInfo();
+        ProcessStartInfo myprocessinfo = new ProcessStartInfo();
 
         public Installation() {
             //Spalten der Tabelle festlegen
@@ -69,27 +69,27 @@ namespace BelbeTec{
             for (int i = 0; i < Installations.Rows.Count; i++) {
                 //Start Script 
                 try {
-                    myprocess = new ProcessStartInfo();
-                    myprocess.FileName = Installations.Rows[i].ItemArray[0].ToString();
-                    myprocess.Domain = Installations.Rows[i].ItemArray[1].ToString();
-                    myprocess.UserName = Installations.Rows[i].ItemArray[2].ToString();
+                    myprocessinfo = new ProcessStartInfo();
+                    myprocessinfo.FileName = Installations.Rows[i].ItemArray[0].ToString();
+                    myprocessinfo.Domain = Installations.Rows[i].ItemArray[1].ToString();
+                    myprocessinfo.UserName = Installations.Rows[i].ItemArray[2].ToString();
                     if (Installations.Rows[i].ItemArray[3].ToString() != "") {
-                        myprocess.Password = SecPW(myCrypt.DeCrypt(Installations.Rows[i].ItemArray[3].ToString(), nullDB));
+                        myprocessinfo.Password = SecPW(myCrypt.DeCrypt(Installations.Rows[i].ItemArray[3].ToString(), nullDB));
                     }
-                    myprocess.UseShellExecute = false;
-                    myprocess.WorkingDirectory = findWorkingDirectory(myprocess.FileName);
+                    myprocessinfo.UseShellExecute = false;
+                    myprocessinfo.WorkingDirectory = findWorkingDirectory(myprocessinfo.FileName);
                     string Parameter = Installations.Rows[i].ItemArray[11].ToString();
 
                     if (Parameter != "") {
-                        myprocess.Arguments = Parameter;
+                        myprocessinfo.Arguments = Parameter;
                     }
 
-                    var myprocessinfo = Process.Start(myprocess);
+                    var myprocess = Process.Start(myprocessinfo);
 
                     AgentMessage(Installations.Rows[i].ItemArray[5].ToString(), Installations.Rows[i].ItemArray[4].ToString(), Installations.Rows[i].ItemArray[7].ToString() + " " + Installations.Rows[i].ItemArray[6].ToString() + " " + Installations.Rows[i].ItemArray[8].ToString(), true);
 
-                    myprocessinfo.WaitForExit();
-                    myprocessinfo.Dispose();
+                    myprocess.WaitForExit();
+                    myprocess.Dispose();
                     Log("Script ausgeführt (" + Installations.Rows[i].ItemArray[0].ToString() + " " + Installations.Rows[i].ItemArray[11].ToString() + ")", 1);
                 } catch (Exception ex) {
                     string newErrorNumber = "Installation-0001";
@@ -257,7 +257,7 @@ namespace BelbeTec{
 
             i_end = UninstallString.Length;
 
-            #region Exit With First Quote
+            #region Exe With First Quote
             if (UninstallString.Substring(0, 1) == "\"") {
                 hasQuotes = true;
                 UninstallString = UninstallString.Substring(1, (i_end - 1));
@@ -289,7 +289,7 @@ namespace BelbeTec{
             }
 
             if (FExecutable[0] == "") {
-                //Kein exit gefunden (letzten Character bei doppelten Anführungszeichen mit aufnehmen)
+                //Kein exe gefunden (letzten Character bei doppelten Anführungszeichen mit aufnehmen)
                 FExecutable[0] = allChars;
             }
 
