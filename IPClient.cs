@@ -24,7 +24,7 @@ public class IPClient
     /// <summary>
     /// Baut eine Verbindung zum Server auf
     /// </summary>
-    /// <returns>True/False wenn die Verbindung im Ziel konnte</returns>
+    /// <returns>True/False, ob die Verbindung aufgebaut werden konnte</returns>
     public bool Connect()
     {
         if (server != null) { server.Close(); }
