@@ -45,8 +45,7 @@ namespace BelbeTec
 
                         if (mycom.ReceiveType == "DB")
                         {
-                            DB myDB = new DB();
-                            myDB = mycom.myDB;
+                            DB myDB = mycom.myDB;
                             Program.SetDB(myDB);
 
                             FormLogin myLogin = Application.OpenForms["FormLogin"] as FormLogin;

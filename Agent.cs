@@ -37,9 +37,7 @@ namespace BelbeTec
                     {
                         if (mycom.ReceiveType == "Installations")
                         {
-                            Installation myInstallation = new Installation();
-
-                            myInstallation = mycom.myInst;
+                            Installation myInstallation = mycom.myInst;
                             myInstallation.RunInstallation();
 
                             Disconnect();

@@ -16,8 +16,7 @@ namespace BelbeTec
 
         public void UpdateDB(DB myDB)
         {
-            string AktDBVersion = "";
-            AktDBVersion = myDB.GetSYSValue("DBVersion");
+            string AktDBVersion = myDB.GetSYSValue("DBVersion");
 
             if (AktDBVersion == "")
             {

@@ -12,7 +12,7 @@ namespace BelbeTec {
         public static Cryptography myCrypt = new Cryptography();
         public static Login myLogin = new Login();
         private static NotifyIcon myNotifyIcon;
-        private static SynchronizationContext myAgentThread;
+        private static SynchronizationContext myAgentContext;
 
         public static void SetDB(DB newDB) {
             myDB = newDB;
@@ -82,7 +82,7 @@ namespace BelbeTec {
             }
 
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            myAgentThread = SynchronizationContext.Current;
+            myAgentContext = SynchronizationContext.Current;
             myNotifyIcon = new NotifyIcon();
             myNotifyIcon.Icon = SystemIcons.Information;
             myNotifyIcon.Text = "BelbeTec Agent";
@@ -95,7 +95,7 @@ namespace BelbeTec {
 
         public static void ShowBalloonTip(string text, int timeInSeconds = 5) {
             //wird vom Empfangsthread des Agents aufgerufen: an den Thread der Nachrichtenschleife übergeben
-            myAgentThread.Post(delegate { BallonTip(text, timeInSeconds); }, null);
+            myAgentContext.Post(delegate { BallonTip(text, timeInSeconds); }, null);
         }
 
         private static void BallonTip(string text, int timeInSeconds = 5) {
