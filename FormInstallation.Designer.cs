@@ -490,7 +490,7 @@ namespace BelbeTec
             this.Name = "FormInstallation";
             this.ShowInTaskbar = false;
             this.Text = "Installationsanweisung";
-            this.Activated += new System.EventHandler(this.FormRule_Activated);
+            this.Activated += new System.EventHandler(this.FormInstallation_Activated);
             this.panelButtons.ResumeLayout(false);
             this.panelButtons.PerformLayout();
             this.panelX.ResumeLayout(false);

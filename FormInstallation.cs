@@ -20,7 +20,7 @@ namespace BelbeTec
             InitializeComponent();
         }
 
-        private void FormRule_Activated(object sender, EventArgs e)
+        private void FormInstallation_Activated(object sender, EventArgs e)
         {
         }
 
@@ -232,7 +232,7 @@ namespace BelbeTec
                 msg = "Es wurden keine Benutzerinformationen angegeben. Damit wird das Skript mit dem lokal angemeldeten Benutzer ausgeführt. ";
                 msg = msg + "Möchten Sie diese Installationsanweisung so wirklich speichern?"; 
                 if (MessageBox.Show(msg, "Warnung", MessageBoxButtons.YesNo , MessageBoxIcon.Warning , MessageBoxDefaultButton.Button2) == DialogResult.No)
-                    { tabControlX.SelectTab(2); return false; }
+                    { tabControlX.SelectTab(tabPageUser); return false; }
                  
             }
             else
@@ -241,7 +241,7 @@ namespace BelbeTec
                 { 
                     msg = "Wenn Benutzerinformationen angegeben werden muss auch der Benutzername ausgefüllt sein.";
                     MessageBox.Show(msg, "Pflichtfelder müssen ausgefüllt werden!", MessageBoxButtons.OK, MessageBoxIcon.Error); 
-                    tabControlX.SelectTab(2);
+                    tabControlX.SelectTab(tabPageUser);
                     return false; 
                 }
                 else
@@ -251,7 +251,7 @@ namespace BelbeTec
                         msg = "Es wurde keine Domäne angegeben. Der angegebene Benutzer muss dann lokal existieren. ";
                         msg = msg + "Möchten Sie diese Installationsanweisung so wirklich speichern?";
                         if (MessageBox.Show(msg, "Warnung", MessageBoxButtons.YesNo , MessageBoxIcon.Warning , MessageBoxDefaultButton.Button2) == DialogResult.No)
-                            { tabControlX.SelectTab(2); return false; }
+                            { tabControlX.SelectTab(tabPageUser); return false; }
                     }
                     else
                     {
@@ -260,7 +260,7 @@ namespace BelbeTec
                             msg = "Es wurde keine Passwort angegeben. Sie sollten keinen Benutzer ohne Passwort verwenden. ";
                             msg = msg + "Möchten Sie diese Installationsanweisung so wirklich speichern?";
                             if (MessageBox.Show(msg, "Warnung", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.No) 
-                                { tabControlX.SelectTab(2); return false; }
+                                { tabControlX.SelectTab(tabPageUser); return false; }
                         }
                     }
                }
@@ -269,7 +269,7 @@ namespace BelbeTec
             myScript.setScript(comboBoxScripts.Text);
             if (!myScript.Validate())
             {
-                tabControlX.SelectTab(1);
+                tabControlX.SelectTab(tabPageScript);
                 comboBoxScripts.Text = myScript.getResultScript();
                 return false;
             }
@@ -283,7 +283,7 @@ namespace BelbeTec
                 msg = "Es wurden keine Regeln angegeben. Damit wird diese Installation auf alle Systeme angewandt. ";
                 msg = msg + "Möchten Sie diese Installationsanweisung so wirklich speichern?";
                 if (MessageBox.Show(msg, "Warnung", MessageBoxButtons.YesNo , MessageBoxIcon.Warning , MessageBoxDefaultButton.Button2) == DialogResult.No)
-                    { tabControlX.SelectTab(4); return false; }
+                    { tabControlX.SelectTab(tabPageRules); return false; }
             }
 
             return true;
