@@ -43,7 +43,7 @@ namespace BelbeTec.Tests
             }
         }
 
-        private static string Script(string dir, string name)
+        private static string WriteScript(string dir, string name)
         {
             string file = Path.Combine(dir, name + ".sh");
             File.WriteAllText(file, "#!/bin/sh\necho \"[$*]\" > \"" + file + ".out\"\n");
@@ -55,8 +55,8 @@ namespace BelbeTec.Tests
         public void AgentMeldetDenPCUndFuehrtSeineJobsMitEigenenArgumentenAus()
         {
             DB serverDB = TestDB.New();
-            string job1 = Script(serverDB.path, "jöb1");
-            string job2 = Script(serverDB.path, "job2");
+            string job1 = WriteScript(serverDB.path, "jöb1");
+            string job2 = WriteScript(serverDB.path, "job2");
             Installation myInst = new Installation();
             myInst.NewInstallation(job1, "", "", "", "Installation läuft", "1 - Nachricht aus dem Feld Message anzeigen", "Foo", "Acme", "1.0", "", "Installation", "--grüße zwei", myInst.Rules);
             serverDB.UpdateInstallation(myInst);

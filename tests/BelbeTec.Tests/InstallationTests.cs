@@ -70,9 +70,9 @@ namespace BelbeTec.Tests
             Installation myInst = NewInstallation("Application = Foo");
             db.UpdateInstallation(myInst);
 
-            Installation edited = db.GetInstallationByInstallationString(myInst.GetInstallationString(), true);
+            Installation stored = db.GetInstallationByInstallationString(myInst.GetInstallationString(), true);
             Installation saved = NewInstallation("Application = Foo");
-            saved.Installations.Rows[0]["I_ID"] = edited.Installations.Rows[0]["I_ID"];
+            saved.Installations.Rows[0]["I_ID"] = stored.Installations.Rows[0]["I_ID"];
             saved.Installations.Rows[0]["Parameter"] = "/S /norestart";
             db.UpdateInstallation(saved);
 
